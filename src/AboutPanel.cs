@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace tag.product_name
+{
+    public class AboutPanel : BaseView
+    {
+
+    }
+}

@@ -1,0 +1,97 @@
+using UnityEngine;
+
+namespace tag.product_name
+{
+	/// <summary>
+	/// Moves back and forth along one edge of the arena, parallel to the side it was spawned on.
+	/// </summary>
+	public class MovingBuzzSaw : BaseBuzzSaw {
+		private float speed = 5f;
+		private Transform parent;
+		private Vector3 firstPosition;
+		private Vector3 lastPosition;
+		private bool isReturn;
+		float currentX;
+		float currentY;
+		private bool isY;
+
+		void Awake() {
+			this.parent = GetComponentInParent<Transform>();
+			
+		}
+
+		public override void Update() {
+			base.Update();
+
+			// Despite its name, isY true means motion along x (sides 0 and 2), with y held fixed.
+			if (isY) {
+				if(isReturn == false) {
+					transform.position = Vector3.MoveTowards(transform.position, Utility.GetAndSetVector(lastPosition.x, transform.position.y), speed * Time.deltaTime);
+				}
+				else {
+					transform.position = Vector3.MoveTowards(transform.position, Utility.GetAndSetVector(firstPosition.x, transform.position.y), speed * Time.deltaTime);
+				}
+
+				// Exact float equality holds here because MoveTowards lands exactly on the target
+				// once it is within one step.
+				if(transform.position.x == lastPosition.x) {
+					isReturn = true;
+				} else if(transform.position.x == firstPosition.x) {
+					isReturn = false;
+				}
+			} else {
+				if(isReturn == false) {
+					transform.position = Vector3.MoveTowards(transform.position, Utility.GetAndSetVector(transform.position.x, lastPosition.y), speed * Time.deltaTime);
+				}
+				else {
+					transform.position = Vector3.MoveTowards(transform.position, Utility.GetAndSetVector(transform.position.x, firstPosition.y), speed * Time.deltaTime);
+				}
+
+				if(transform.position.y == lastPosition.y) {
+					isReturn = true;
+				} else if(transform.position.y == firstPosition.y) {
+					isReturn = false;
+				}
+			}
+		}
+
+		public void ChangeTransform(float x, float y, int sideOfSpawning) {
+			// SetFirstAndLastPosition reads currentX and currentY, but these are assigned only
+			// after it runs, so it sees the values from the previous call (0 on the first call).
+			transform.position = Utility.GetAndSetVector2(x, y);
+			SetFirstAndLastPosition(sideOfSpawning);
+			currentX = x;
+			currentY = y;
+		}
+
+		private void SetFirstAndLastPosition(int side) {
+			float width = GridGenerator.Instance.GetWidth();
+			float height = GridGenerator.Instance.GetHeight();
+			// Sides 0 and 2 run along x between -width and width, with side 2 in reverse; sides 1
+			// and 3 run along y between -height and height.
+			switch(side) {
+				case 0: 
+					firstPosition = Utility.GetAndSetVector(-1f * width, -1f * height + currentY);
+					lastPosition = Utility.GetAndSetVector(width, -1f * height + currentY);
+					isY = true;
+					break;
+				case 1: 
+					firstPosition = Utility.GetAndSetVector(width + currentX, -1f * height);
+					lastPosition = Utility.GetAndSetVector(width + currentX, height);
+					isY = false;
+					break;
+				case 2: 
+					firstPosition = Utility.GetAndSetVector(width, height + currentY);
+					lastPosition = Utility.GetAndSetVector(-1f * width, height + currentY);
+					isY = true;
+					break;
+				default:
+					firstPosition = Utility.GetAndSetVector(-1f * width + currentX, height);
+					lastPosition = Utility.GetAndSetVector(-1f * width + currentX, -1f * height);
+					isY = false;
+					break;
+
+			}
+		}
+	}
+}
