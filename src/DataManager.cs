@@ -1,5 +1,4 @@
 using UnityEngine;
-using tag.platform;
 using UnityEngine.Advertisements;
 
 namespace tag.product_name

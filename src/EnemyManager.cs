@@ -357,9 +357,8 @@ public class EnemyManager : MonoBehaviour
             if (isSpawnFromTile && Utility.GetRandom(0, 10) < 1)
             {
                 spawnedEnemies++;
-                // The upper bound of Utility.GetRandom is not shown, so whether the last spawner
-                // tile can be chosen depends on it.
-                temp.position = spawnerTilePosition[Utility.GetRandom(0, spawnerTilePosition.Length - 1)];
+                // Utility.GetRandom leaves out its upper bound, so any spawner tile can be chosen.
+                temp.position = spawnerTilePosition[Utility.GetRandom(0, spawnerTilePosition.Length)];
                 temp.gameObject.GetComponent<BaseEnemy>().Assign(GetColor(), false, true);
                 Debug.Log("From Enemy Manager");
             }

@@ -56,12 +56,10 @@ namespace tag.product_name
 		}
 
 		public void ChangeTransform(float x, float y, int sideOfSpawning) {
-			// SetFirstAndLastPosition reads currentX and currentY, but these are assigned only
-			// after it runs, so it sees the values from the previous call (0 on the first call).
 			transform.position = Utility.GetAndSetVector2(x, y);
-			SetFirstAndLastPosition(sideOfSpawning);
 			currentX = x;
 			currentY = y;
+			SetFirstAndLastPosition(sideOfSpawning);
 		}
 
 		private void SetFirstAndLastPosition(int side) {

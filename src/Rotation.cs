@@ -38,12 +38,14 @@ namespace tag.product_name
         {
             EventManager.onGameStart += EventManager_onGameStart;
             EventManager.onTimeChange += EventManager_onTimeChange;
+            EventManager.onEnemyKill += EventManager_onEnemyKill;
         }
 
         private void OnDisable()
         {
             EventManager.onGameStart -= EventManager_onGameStart;
             EventManager.onTimeChange -= EventManager_onTimeChange;
+            EventManager.onEnemyKill -= EventManager_onEnemyKill;
         }
 
         public void SlowDownRotationPower()

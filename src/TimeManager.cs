@@ -44,6 +44,9 @@ namespace tag.product_name
 
 		public void EventManager_onGameStart ()
 		{
+			// A revive starts the clock and the blue beak starts it again; one clock runs.
+			if (timer != null)
+				StopCoroutine (timer);
 			timer = StartCoroutine (StartTimer ());
 			timeText.text = currentTimeInSeconds.ToString ();
 		}

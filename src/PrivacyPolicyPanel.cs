@@ -1,0 +1,7 @@
+namespace tag.product_name
+{
+    public class PrivacyPolicyPanel : BaseView
+    {
+
+    }
+}
