@@ -311,7 +311,8 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static IEnumerable<GameObject> SceneObjects
+        /// <summary>Every object of the running scene.</summary>
+        public static IEnumerable<GameObject> SceneObjects
         {
             get { return roots.ToArray().SelectMany(root => root.SelfAndDescendants()); }
         }

@@ -79,6 +79,7 @@ namespace UnityEngine
         public bool CompareTag(string value) { return tag == value; }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>()
         {
@@ -171,6 +172,8 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
 
         Vector3 lossyScale
         {
