@@ -115,12 +115,12 @@ namespace UnityEngine
             return component;
         }
 
-        internal IEnumerable<GameObject> SelfAndDescendants()
+        internal List<GameObject> SelfAndDescendants(List<GameObject> found = null)
         {
-            yield return this;
-            foreach (Transform child in transform.children.ToArray())
-                foreach (GameObject go in child.gameObject.SelfAndDescendants())
-                    yield return go;
+            found = found ?? new List<GameObject>();
+            found.Add(this);
+            foreach (Transform child in transform.children) child.gameObject.SelfAndDescendants(found);
+            return found;
         }
     }
 

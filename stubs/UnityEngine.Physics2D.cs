@@ -91,21 +91,21 @@ namespace UnityEngine
 
         internal static void Simulate(float step)
         {
-            foreach (Rigidbody2D body in Host.SceneObjects.SelectMany(go => go.components.OfType<Rigidbody2D>())
-                .Where(b => b.gameObject.activeInHierarchy).ToArray())
+            List<GameObject> scene = Host.SceneObjects.Where(go => go.activeInHierarchy).ToList();
+            foreach (Rigidbody2D body in scene.SelectMany(go => go.components.OfType<Rigidbody2D>()).ToArray())
                 body.transform.position += (Vector3)(body.velocity * step);
 
-            List<Collider2D> colliders = Colliders().ToList();
+            var colliders = scene.SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.enabled)
+                .Select((c, index) => new { collider = c, index, body = c.attachedRigidbody, at = (Vector2)c.transform.position, radius = c.Radius }).ToList();
+            var bodied = colliders.Where(c => c.body != null).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            foreach (var a in bodied)
+                foreach (var b in colliders)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
-                    if ((bodyA == null && bodyB == null) || bodyA == bodyB) continue;
-                    if (Vector2.Distance(a.transform.position, b.transform.position) > a.Radius + b.Radius) continue;
-                    now.Add((a, b));
-                    if (!touching.Contains((a, b))) Enter(a, b, bodyA, bodyB);
+                    if (a.body == b.body || (b.body != null && b.index < a.index)) continue;
+                    if (Vector2.Distance(a.at, b.at) > a.radius + b.radius) continue;
+                    if (!touching.Contains((a.collider, b.collider))) Enter(a.collider, b.collider, a.body, b.body);
+                    if (a.collider.isActiveAndEnabled && b.collider.isActiveAndEnabled) now.Add((a.collider, b.collider));
                 }
             touching.Clear();
             touching.UnionWith(now);
