@@ -314,7 +314,7 @@ namespace UnityEngine
         /// <summary>Every object of the running scene.</summary>
         public static IEnumerable<GameObject> SceneObjects
         {
-            get { return roots.ToArray().SelectMany(root => root.SelfAndDescendants()); }
+            get { return roots.Where(root => root.transform.parent == null).ToArray().SelectMany(root => root.SelfAndDescendants()); }
         }
     }
 

@@ -66,6 +66,7 @@ namespace Tests
             Assert.True(Vector3.Distance(kinds[4].position, drone) < startDistance - 0.5f);
             Assert.True(Vector3.Distance(kinds[5].position, drone) < startDistance - 0.5f);
             // The sudden scare rushes in, swerves at its distance and is gone at the wall.
+            Host.Run(1f);
             Assert.False(kinds[6].gameObject.activeSelf);
         }
     

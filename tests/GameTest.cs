@@ -80,6 +80,7 @@ namespace Tests
 
         public void Dispose()
         {
+            foreach (var e in Host.Errors) System.Console.WriteLine("ERR " + e);
             Assert.Empty(Host.Errors);
             if (Directory.Exists(prefsFolder)) Directory.Delete(prefsFolder, true);
         }
