@@ -78,6 +78,21 @@ namespace Tests
                 .Last(e => e != null && e.gameObject.activeInHierarchy && e.transform.position == beak.transform.position);
         }
 
+        /// <summary>A round of this many kills, then a wrong colour breaks the last life and the player gives up.</summary>
+        protected static void PlayToGameOver(int kills)
+        {
+            PlayRound();
+            Bird beak = DroneManager.Instance.birds[0];
+            for (int i = 0; i < kills; i++)
+            {
+                EnemyOnBeak(beak.birdColor, beak);
+                Host.Run(0.04f);
+            }
+            EnemyOnBeak(MyColor.YELLOW, beak);
+            Host.Run(0.04f);
+            UIManager.Instance.revivepanel.OnGiveUp();
+        }
+
         public void Dispose()
         {
             foreach (var e in Host.Errors) System.Console.WriteLine("ERR " + e);
