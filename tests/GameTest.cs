@@ -70,12 +70,14 @@ namespace Tests
             return Host.SceneObjects.Count(go => go.activeInHierarchy && go.CompareTag(tag));
         }
 
-        /// <summary>An enemy of this colour placed on a beak, as the tutorial spawns one.</summary>
+        /// <summary>An enemy of this colour spawned, as the tutorial spawns one, just outside a beak's tip.</summary>
         protected static BaseEnemy EnemyOnBeak(MyColor enemyColor, Bird beak)
         {
-            EnemyManager.Instance.SpawnEnemyForTutorial(enemyColor, beak.transform.position);
+            Vector3 centre = DroneManager.Instance.transform.position;
+            Vector3 at = beak.transform.position + (beak.transform.position - centre).normalized * 0.25f;
+            EnemyManager.Instance.SpawnEnemyForTutorial(enemyColor, at);
             return Host.SceneObjects.Select(go => go.GetComponent<BaseEnemy>())
-                .Last(e => e != null && e.gameObject.activeInHierarchy && e.transform.position == beak.transform.position);
+                .Last(e => e != null && e.gameObject.activeInHierarchy && e.transform.position == at);
         }
 
         /// <summary>A round of this many kills, then a wrong colour breaks the last life and the player gives up.</summary>
