@@ -21,7 +21,6 @@ namespace tag.product_name
         public void LocateHeader(bool isGameOver)
         {
             GetComponent<RectTransform>().anchoredPosition = isGameOver ? gameOverPosition : homePosition;
-            DisplayNecessary();
         }
 
         public void ClickOnPlus()

@@ -71,10 +71,7 @@ namespace UnityEngine
         public void Play() { playing = clip; }
     }
 
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-    }
+    public class CanvasGroup : Behaviour { }
 }
 
 namespace UnityEngine.UI

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
         float angle;
 
         public float rotation
@@ -18,8 +17,8 @@ namespace UnityEngine
             set { angle = value; transform.rotation = Quaternion.Euler(0f, 0f, value); }
         }
 
-        /// <summary>ForceMode2D.Force: the change of velocity over one fixed step.</summary>
-        public void AddForce(Vector2 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+        /// <summary>ForceMode2D.Force on a body of mass 1: the change of velocity over one fixed step.</summary>
+        public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime; }
 
         public void MoveRotation(float angle) { rotation = angle; }
     }
@@ -47,7 +46,6 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
     }
@@ -55,7 +53,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
     }
 
@@ -122,7 +119,7 @@ namespace UnityEngine
         {
             if (!self.isActiveAndEnabled || !other.isActiveAndEnabled) return;
             object argument = trigger ? (object)other
-                : new Collision2D { collider = other, gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
+                : new Collision2D { gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
             string message = trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D";
             Host.SendToObject(self.gameObject, message, argument);
             if (selfBody != null && selfBody.gameObject != self.gameObject && self.isActiveAndEnabled && other.isActiveAndEnabled)
@@ -149,7 +146,7 @@ namespace UnityEngine
                 float hit = along - (float)System.Math.Sqrt(r * r - offSquared);
                 if (hit < 0) hit = toCentre.magnitude <= r ? 0 : float.MaxValue;
                 if (hit <= distance && hit < best.distance)
-                    best = new RaycastHit2D { collider = c, distance = hit, point = origin + d * hit };
+                    best = new RaycastHit2D { collider = c, distance = hit };
             }
             return best.collider == null ? new RaycastHit2D() : best;
         }
