@@ -35,16 +35,7 @@ namespace UnityEngine
             Input.Reset();
             RemoteSettings.Load();
             remoteUpdatePending = true;
-            foreach (GameObject root in sceneRoots)
-            {
-                roots.Add(root);
-                foreach (GameObject go in root.SelfAndDescendants())
-                {
-                    go.inScene = true;
-                    foreach (Component component in go.components)
-                        if (component is MonoBehaviour) behaviours.Add((MonoBehaviour)component);
-                }
-            }
+            foreach (GameObject root in sceneRoots) Enter(root);
             foreach (GameObject root in sceneRoots) Activate(root);
         }
 
@@ -177,6 +168,12 @@ namespace UnityEngine
 
         internal static void AddToScene(GameObject root)
         {
+            Enter(root);
+            Activate(root);
+        }
+
+        static void Enter(GameObject root)
+        {
             roots.Add(root);
             foreach (GameObject go in root.SelfAndDescendants())
             {
@@ -184,12 +181,11 @@ namespace UnityEngine
                 foreach (Component component in go.components)
                     if (component is MonoBehaviour) behaviours.Add((MonoBehaviour)component);
             }
-            Activate(root);
         }
 
         static void Activate(GameObject root)
         {
-            foreach (GameObject go in root.SelfAndDescendants().ToArray())
+            foreach (GameObject go in root.SelfAndDescendants())
                 if (go.activeInHierarchy)
                     foreach (Component component in go.components.ToArray())
                         if (component is MonoBehaviour) Awaken((MonoBehaviour)component);
@@ -225,7 +221,7 @@ namespace UnityEngine
                 Activate(go);
                 return;
             }
-            foreach (GameObject child in go.SelfAndDescendants().ToArray())
+            foreach (GameObject child in go.SelfAndDescendants())
                 foreach (Component component in child.components.ToArray())
                 {
                     MonoBehaviour behaviour = component as MonoBehaviour;
