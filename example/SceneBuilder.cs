@@ -37,7 +37,7 @@ namespace Example
 
         static T UI<T>(Transform parent, bool active = true, string name = null) where T : Component
         {
-            GameObject go = Make(name ?? typeof(T).Name, parent, typeof(RectTransform), typeof(T));
+            GameObject go = UIObject(name ?? typeof(T).Name, parent, typeof(T));
             go.SetActive(active);
             return go.GetComponent<T>();
         }
@@ -351,9 +351,9 @@ namespace Example
             foreach (string curve in new[] { "motionCurve", "mainScaleCurve", "scaleCurve" }) Set(carousel, curve, linear);
         }
 
-        static T Button<T>(Transform parent, string name) where T : Component
+        static GameObject ImageButton(Transform parent, string name)
         {
-            return UIObject(name, parent, typeof(Button), typeof(Image)).GetComponent<T>();
+            return UIObject(name, parent, typeof(Button), typeof(Image));
         }
 
         static GameObject BuildUI()
@@ -403,10 +403,10 @@ namespace Example
             view.kill = UIObject("Kill", v, typeof(Text));
             view.coin = UIObject("Coin", v, typeof(Text));
             view.fillChestBar = UI<FillChestBar>(v);
-            Set(view, "watchVideo", Button<Button>(v, "WatchVideo").gameObject);
-            Set(view, "coinButton", Button<Button>(v, "CollectCoins").gameObject);
-            Set(view, "coinUpgradeButton", Button<Button>(v, "CoinUpgrade").gameObject);
-            Set(view, "buffetTimeUpgradeButton", Button<Button>(v, "BuffetUpgrade").gameObject);
+            Set(view, "watchVideo", ImageButton(v, "WatchVideo"));
+            Set(view, "coinButton", ImageButton(v, "CollectCoins"));
+            Set(view, "coinUpgradeButton", ImageButton(v, "CoinUpgrade"));
+            Set(view, "buffetTimeUpgradeButton", ImageButton(v, "BuffetUpgrade"));
             Set(view, "coinLightningStrike", UI<LightningStrike>(v, true, "CoinLightning").gameObject);
             Set(view, "buffetLightningStrike", UI<LightningStrike>(v, true, "BuffetLightning").gameObject);
             Set(view, "coinFloatingText", UI<FloatingText>(v, false, "CoinFloatingText").gameObject);
@@ -440,15 +440,12 @@ namespace Example
                         value = Activator.CreateInstance(type);
                     else if (type == typeof(Rigidbody2D))
                         value = component.GetComponentInParent<Rigidbody2D>() ?? component.gameObject.AddComponent<Rigidbody2D>();
-                    else if (type == typeof(RectTransform))
-                        value = new GameObject(field.Name, typeof(RectTransform)).transform;
                     else if (typeof(Component).IsAssignableFrom(type) && type.Assembly == typeof(Camera).Assembly && type != typeof(Transform))
                     {
                         var holder = new GameObject(field.Name, typeof(RectTransform));
                         holder.transform.SetParent(component.transform, false);
-                        value = holder.AddComponent(type);
+                        value = type == typeof(RectTransform) ? holder.transform : holder.AddComponent(type);
                     }
-                    if (value is RectTransform) ((RectTransform)value).SetParent(component.transform, false);
                     if (value != null) field.SetValue(component, value);
                 }
         }
