@@ -32,6 +32,7 @@ namespace UnityEngine
         {
             Unload();
             Time.Reset();
+            fixedTimeLeft = 0f;
             Input.Reset();
             RemoteSettings.Load();
             remoteUpdatePending = true;
