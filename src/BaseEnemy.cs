@@ -449,6 +449,11 @@ namespace tag.product_name
                 tempReferenceParticle.position = transform.position;
 
                 PoolManager.Instance.Despawn(transform);
+                // The tutorial's red enemy lived out its life uneaten.
+                if (Tutorial.isOn)
+                {
+                    Tutorial.Instance.TimeUp();
+                }
             }
         }
 

@@ -72,11 +72,11 @@ namespace tag.product_name
                 // The index changes before StartCoroutine runs the coroutine body up to its first
                 // yield, so the target scales use the new index.
                 currentRoomCounter++;
-                StartCoroutine(MoveAnimation(animationTime,-1));
                 if (currentRoomCounter == panelLength)
                 {
                     currentRoomCounter = 0;
                 }
+                StartCoroutine(MoveAnimation(animationTime,-1));
             }
         }
         public void MoveRight()
@@ -84,11 +84,11 @@ namespace tag.product_name
             if(isMoving == false)
             {
                 currentRoomCounter--;
-                StartCoroutine(MoveAnimation(animationTime,1));
                 if(currentRoomCounter == -1)
                 {
                     currentRoomCounter = panelLength - 1;
                 }
+                StartCoroutine(MoveAnimation(animationTime,1));
             }
         }
 

@@ -164,13 +164,13 @@ namespace tag.product_name
 	
 
 		/// <summary>
-		/// The offset moves the spike inward from its edge; sides 1 and 3 both use -1.25.
+		/// The offset moves the spike inward from its edge: -1.25 on side 1 and 1.25 on side 3.
 		/// </summary>
 		private float ChangeInXForSpikes() {
 			if(sideOfSpawning == 1) {
 				return -1.25f;
 			} else if(sideOfSpawning == 3) {
-				return -1.25f;
+				return 1.25f;
 			} else {
 				return 0f;
 			}

@@ -204,6 +204,12 @@ namespace tag.product_name
                 Transform particle = PoolManager.Instance.EatingParticle(baseEnemy.enemyColor);
                 particle.position = baseEnemy.transform.position;
             }
+            else if (Tutorial.isOn)
+            {
+                // The tutorial spends no life: it takes the enemy away and shows its verdict.
+                PoolManager.Instance.Despawn(baseEnemy.transform);
+                Tutorial.Instance.BadEnemyCollided();
+            }
             else
             {
                 DestroyBird(baseEnemy);
@@ -230,6 +236,10 @@ namespace tag.product_name
 
             PoolManager.Instance.Despawn(baseEnemy.transform);
 
+            if (Tutorial.isOn)
+            {
+                Tutorial.Instance.GoodEnemyCollided();
+            }
 
         }
 

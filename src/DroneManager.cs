@@ -36,6 +36,7 @@ namespace tag.product_name
 
         private void OnEnable()
         {
+            Instance = this;
             tempShield.enabled = false;
             EventManager.onGameStart += EventManager_onGameStart;
             EventManager.onRevive += EventManager_onRevive;
@@ -133,6 +134,7 @@ namespace tag.product_name
                 {
                     lifes = 2;
                     GameManager.Instance.isExtraLifeFree = false;
+                    DataManager.Instance.isDailyItemClaimed = 1;
                 }
                 
             }

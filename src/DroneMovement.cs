@@ -29,6 +29,7 @@ namespace tag.product_name
         /// first game.
         /// </summary>
         private bool stop = true;
+        private bool isFirstDragReported;
 
         void Awake()
         {
@@ -74,6 +75,9 @@ namespace tag.product_name
             EventManager.onStopDroneActivity += EventManager_onStopDroneActivity;
             rb.velocity = Utility.GetZeroVector();
             transform.position = Utility.GetZeroVector();
+            // The tutorial's drone gets no game start: it steers once its spawn delay is over.
+            if (Tutorial.isOn)
+                StartCoroutine(Dontmove());
         }
 
         private void OnTriggerEnter2D(Collider2D col)
@@ -131,6 +135,13 @@ namespace tag.product_name
                 StopCoroutine(movement);
             }
             isMoving = false;
+
+            // The tutorial's first drag that steered the drone ends its movement step.
+            if (Tutorial.isOn && isMoved && !isFirstDragReported)
+            {
+                isFirstDragReported = true;
+                Tutorial.Instance.DroneMovementDone();
+            }
 
             if (!isMoved)
             {

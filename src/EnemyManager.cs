@@ -424,7 +424,7 @@ public class EnemyManager : MonoBehaviour
         SpawningCoroutine = StartCoroutine(StartSpawner());
         indexOfEnemyData = 0;
         numberOfKilledEnemy = 0;
-        maxRangeOfProbability = 0;
+        maxRangeOfProbability = staticEnemyData.probability;
         timeToCrown = 0f;
         spawnedEnemies = 0;
         currentSpawnIndex = 0;

@@ -242,7 +242,7 @@ namespace tag.product_name
                 PlayerPrefs.SetInt("isFirstPowerUpUsed", 0);
                 UIManager.Instance.homeView.PopUpFirstDailyPowerUp.SetActive(true);
             }
-            else if (PlayerPrefs.GetInt("isSecondPowerUpUsed") == 1 && PowerUpDataManager.Instance.powerUpData[3].itemStatus == Config.PowerUpBuyStatus.BuyNow)
+            else if (PlayerPrefs.GetInt("isSecondPowerUpUsed") == 1 && PowerUpDataManager.Instance.powerUpData[1].itemStatus == Config.PowerUpBuyStatus.BuyNow)
             {
                 PlayerPrefs.SetInt("isSecondPowerUpUsed", 0);
                 UIManager.Instance.homeView.PopUpSecondDailyPowerUp.SetActive(true);
@@ -585,7 +585,7 @@ namespace tag.product_name
                     PlayerPrefs.SetInt("isFirstPowerUpUsed", 0);
                     UIManager.Instance.homeView.PopUpFirstDailyPowerUp.SetActive(true);
                 }
-                else if (PlayerPrefs.GetInt("isSecondPowerUpUsed") == 1 && PowerUpDataManager.Instance.powerUpData[3].itemStatus == Config.PowerUpBuyStatus.BuyNow)
+                else if (PlayerPrefs.GetInt("isSecondPowerUpUsed") == 1 && PowerUpDataManager.Instance.powerUpData[1].itemStatus == Config.PowerUpBuyStatus.BuyNow)
                 {
                     PlayerPrefs.SetInt("isSecondPowerUpUsed", 0);
                     UIManager.Instance.homeView.PopUpSecondDailyPowerUp.SetActive(true);

@@ -10,6 +10,12 @@ namespace tag.product_name
         public Vector2 homePosition;
         public Vector2 gameOverPosition;
 
+        public override void ShowView()
+        {
+            base.ShowView();
+            DisplayNecessary();
+        }
+
         public void DisplayNecessary()
         {
             coinText.text = DataManager.Instance.Coin.ToString();

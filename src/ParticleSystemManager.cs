@@ -27,8 +27,9 @@ namespace tag.product_name
 
         private void EventManager_onGameStart()
         {
-            // Nothing is deactivated on start, so an effect left on by game over stays on. Any
-            // type not listed falls to the volcano effect.
+            // The effect left on by game over is turned off first. Any type not listed falls to the
+            // volcano effect.
+            DeactivateAll();
             switch (spriteSheetManager.Instance.GetEnvironmentType())
             {
                 case EnvironmentType.DESERT:

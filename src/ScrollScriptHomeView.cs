@@ -85,12 +85,12 @@ namespace tag.product_name
                 // Tells the data manager the drag is over before the counter wraps, so it may see
                 // -1 or panelLength.
                 HomeViewDataManager.Instance.OnDragEnd();
-                StartCoroutine(MoveAnimation(animationTime, -1));
                 // Wraps past the last panel, e.g. with 3 panels index 2 + 1 becomes 0.
                 if (currentRoomCounter == panelLength)
                 {
                     currentRoomCounter = 0;
                 }
+                StartCoroutine(MoveAnimation(animationTime, -1));
             }
         }
 
@@ -100,12 +100,12 @@ namespace tag.product_name
             {
                  currentRoomCounter -= 1;
                 HomeViewDataManager.Instance.OnDragEnd();
-                StartCoroutine(MoveAnimation(animationTime, 1));
                 if (currentRoomCounter == -1)
                 {
                     // Wraps below zero to the last index.
                     currentRoomCounter = panelLength - 1;
                 }
+                StartCoroutine(MoveAnimation(animationTime, 1));
             }
 
         }

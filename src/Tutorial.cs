@@ -7,6 +7,11 @@ namespace tag.product_name {
     {
         public GameObject Drone;
         public static Tutorial Instance;
+        /// <summary>
+        /// True from the start of a tutorial until Home: its drone steers and reports its first
+        /// drag, and its beaks and red enemy report here instead of spending a life.
+        /// </summary>
+        public static bool isOn;
 
         void Awake()
         {
@@ -37,12 +42,16 @@ namespace tag.product_name {
 
         public void ClickOnStartTutorial()
         {
+            gameObject.SetActive(true);
             OnStartTutorial();
+            UIManager.Instance.homeView.HideView();
             UIManager.Instance.headerView.HideView();
         }
 
         public void DisplayTiles()
         {
+            // A round before leaves its rim and enemies live: the tutorial's map starts clear.
+            PoolManager.Instance.DespawnAll();
             SoundManager.Instance.PlayGamePlay();
             GridGenerator.Instance.DrawMap(MapType.FULLMAP);
             UIManager.Instance.popupPanel.GetPopUp("Hello there!\nWe will guide you in the quest to feed us and eliminate the alien enemies. Hope you are as determined as us!", alpha, false);
@@ -50,6 +59,8 @@ namespace tag.product_name {
 
         IEnumerator WaitForClick()
         {
+            // A message shown before this one stops scaled time until it is closed.
+            yield return new WaitForSeconds(0.001f);
             UIManager.Instance.popupPanel.GetPopUp("The birds can eat only the same colored enemy. Wrong colored enemy will destory the bird - Stay away!\nFor e.g Red Bird can eat only Red Enemy. \nNow eat the red colored enemy.", alpha, false);
             yield return new WaitForSeconds(0.001f);
             SpawnRedEnemy();
@@ -81,12 +92,15 @@ namespace tag.product_name {
 
         public void OnRetry()
         {
+            UIManager.Instance.tutorialPopup.HideView();
             StopAllCoroutines();
             StartCoroutine(WaitForClick());
         }
 
         public void OnHome()
         {
+            isOn = false;
+            UIManager.Instance.tutorialPopup.HideView();
             Destroy(drone);
             StopAllCoroutines();
             PoolManager.Instance.DespawnAll();
@@ -98,6 +112,7 @@ namespace tag.product_name {
 
         public void OnStartTutorial()
         {
+            isOn = true;
             StartCoroutine(StartTutorial());
             DisplayTiles();
         }

@@ -43,6 +43,10 @@ namespace Tests
             Assert.True(UIManager.Instance.homeView.PopUpSecondDailyPowerUp.activeSelf);
             UIManager.Instance.homeView.ClaimSecondDailyPowerUp();
             Assert.True(UIManager.Instance.gameplayView.secondLife.activeSelf);
+            ClaimedHoursAgo(30);
+            Host.Quit();
+            saved = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("timesaved")));
+            Assert.True((DateTime.Now - saved).TotalMinutes < 1);
         }
 
         [Fact]
@@ -58,9 +62,16 @@ namespace Tests
             Assert.Equal(GameState.GAMEPLAY, GameManager.Instance.gameState);
 
             ClaimedHoursAgo(24);
+            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
+            PlayerPrefs.SetInt("PowerupData0", (int)ItemStatus.UnLocked);
+            PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
             Launch();
             Assert.True(DailyTime.Is24HourDone());
             Assert.False(DailyTime.Is24HourDone());
+            PlayToGameOver(0);
+            Host.Run(0.2f);
+            UIManager.Instance.gameOverViewFirst.OnPlay();
+            Assert.Equal(GameState.GAMEPLAY, GameManager.Instance.gameState);
         }
 
         [Fact]

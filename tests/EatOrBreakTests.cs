@@ -75,6 +75,36 @@ namespace Tests
         }
 
         [Fact]
+        public void RoundsBeforeAndAfterTheTutorialSpendTheirOwnDronesLivesAndShowNoVerdict()
+        {
+            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
+            PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
+            Launch();
+            PlayToGameOver(0);
+            Host.Run(0.2f);
+            UIManager.Instance.gameOverViewFirst.ClickOnSkip();
+            StartTheTutorialAndMove();
+            MeetTheRedEnemyWith(MyColor.RED);
+            Tutorial.Instance.OnHome();
+
+            PlayRound();
+            Bird beak = DroneDataManager.Instance.currentDroneObject.GetComponent<DroneManager>().birds[0];
+            EnemyOnBeak(beak.birdColor, beak);
+            Host.Run(0.04f);
+            Assert.Equal(1, GameManager.Instance.numberOfEnemyKilled);
+            Assert.False(UIManager.Instance.tutorialPopup.gameObject.activeSelf);
+            EnemyOnBeak(MyColor.YELLOW, beak);
+            Host.Run(0.04f);
+            Assert.False(UIManager.Instance.gameplayView.secondLife.activeSelf);
+            Assert.False(UIManager.Instance.revivepanel.gameObject.activeSelf);
+            EnemyOnBeak(MyColor.YELLOW, beak);
+            Host.Run(0.04f);
+            Assert.True(beak.isDead);
+            Assert.True(UIManager.Instance.revivepanel.gameObject.activeSelf);
+            Assert.False(UIManager.Instance.tutorialPopup.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void TheDiamondDroneTakesTheColourOfWhatItEats()
         {
             PlayerPrefs.SetInt("isLoadedDroneData", 1);

@@ -7,11 +7,6 @@ namespace Tests
 {
     public class EnemyTests : GameTest
     {
-        static BaseEnemy[] ActiveEnemies()
-        {
-            return Host.SceneObjects.Select(go => go.GetComponent<BaseEnemy>()).Where(e => e != null && e.gameObject.activeInHierarchy).ToArray();
-        }
-
         [Fact]
         public void EnemiesSpawnOnTheTimerAndKillTriggerPointsAddHarderTypes()
         {
@@ -31,7 +26,8 @@ namespace Tests
             Assert.Equal(new[] { EnemyType.STATIC_ENEMY, EnemyType.LINEAR_MOVING_ENEMY, EnemyType.CURVE_MOVING_ENEMY },
                 EnemyManager.Instance.enemyProbabilityData.Select(d => d.enemyType));
             Host.Run(20f);
-            Assert.Contains(ActiveEnemies(), e => !(e is StaticEnemy));
+            Assert.Contains(Host.SceneObjects, go => go.GetComponent<LinearMovingEnemy>() != null);
+            Assert.Contains(Host.SceneObjects, go => go.GetComponent<WaveMoveEnemy>() != null);
         }
 
         [Fact]

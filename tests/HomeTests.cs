@@ -28,6 +28,7 @@ namespace Tests
             Swipe(300f, 800f);
             Assert.Equal((int)EnvironmentType.VOLCANO, ScrollScriptHomeView.currentRoomCounter);
             Assert.Equal("30000", HomeViewDataManager.Instance.price.text);
+            Assert.Equal(1f, UIManager.Instance.homeView.GetComponentInChildren<ScrollScriptHomeView>().panels[4].transform.localScale.x, 2);
 
             Swipe(300f, 380f);
             Assert.Equal((int)EnvironmentType.VOLCANO, ScrollScriptHomeView.currentRoomCounter);

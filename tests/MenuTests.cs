@@ -37,6 +37,7 @@ namespace Tests
             Assert.Equal(2, ScrollScriptPack.currentRoomCounter);
             Assert.Equal(3, ScrollScriptPowerUp.currentRoomCounter);
             Assert.Equal(2, BaseScrollView.currentRoomCounter);
+            Assert.Equal(1f, UIManager.Instance.storeView.GetComponentInChildren<BaseScrollView>().panels[2].transform.localScale.x, 2);
             Swipe(800f, 300f);
             Swipe(800f, 300f);
             Assert.Equal(1, ScrollScriptDroneView.currentRoomCounter);

@@ -30,8 +30,10 @@ namespace Tests
             PlayerPrefs.SetInt("DroneData3", (int)ItemStatus.UnLocked);
             PlayerPrefs.SetInt("EnvironmentData2", (int)ItemStatus.UnLocked);
             PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
+            PlayerPrefs.SetInt("coin", 12000);
             Launch();
 
+            Assert.Equal("12000", UIManager.Instance.headerView.coinText.text);
             Assert.Equal(ItemStatus.UnLocked, DroneDataManager.Instance.droneData[3].itemStatus);
             Assert.Equal(ItemStatus.UnLocked, HomeViewDataManager.Instance.environmentData[2].itemStatus);
             Assert.Equal(ItemStatus.UnLocked, PowerUpDataManager.Instance.powerUpData[1].itemStatus);

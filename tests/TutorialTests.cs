@@ -7,64 +7,54 @@ namespace Tests
 {
     public class TutorialTests : GameTest
     {
-        static void CloseThePopup()
-        {
-            Assert.True(UIManager.Instance.popupPanel.gameObject.activeSelf);
-            UIManager.Instance.popupPanel.OnClose();
-        }
-
-        static int RedEnemies()
-        {
-            return Host.SceneObjects.Count(go => go.activeSelf && go.GetComponent<BaseEnemy>() != null && go.GetComponent<BaseEnemy>().enemyColor == MyColor.RED);
-        }
-
         [Fact]
-        public void TheTutorialWalksThroughItsStepsRetriesAndGoesHome()
+        public void TheTutorialIsPlayedThroughItsStepsRetriedAndStartedAgain()
         {
             Launch();
-            Tutorial.Instance.ClickOnStartTutorial();
-            Assert.False(UIManager.Instance.headerView.gameObject.activeSelf);
-            Assert.StartsWith("Hello there!", UIManager.Instance.popupPanel.description.text);
-            Host.Run(2f);
-            Assert.Equal(0f, Time.timeScale);
-            CloseThePopup();
-            Host.Run(1.1f);
-            GameObject drone = Host.SceneObjects.First(go => go.name == "TutorialDrone(Clone)");
-            Assert.True(ActiveTagged(Utility.tile) > 20);
-            Host.Run(2f);
-            Assert.StartsWith("Somehow", UIManager.Instance.popupPanel.description.text);
-            CloseThePopup();
-            Host.Run(2.1f);
-            Assert.StartsWith("Swipe in any direction", UIManager.Instance.popupPanel.description.text);
-            CloseThePopup();
+            StartTheTutorialAndMove();
+            TutorialPopUp verdict = UIManager.Instance.tutorialPopup;
+            DroneManager drone = DroneManager.Instance;
 
-            Tutorial.Instance.DroneMovementDone();
-            Assert.StartsWith("The birds can eat only", UIManager.Instance.popupPanel.description.text);
-            Assert.Equal(0, RedEnemies());
-            CloseThePopup();
-            Host.Run(0.1f);
-            Assert.Equal(1, RedEnemies());
-
-            Tutorial.Instance.GoodEnemyCollided();
-            Assert.StartsWith("Good Job!", UIManager.Instance.tutorialPopup.message.text);
-            Assert.False(UIManager.Instance.tutorialPopup.retryButton.activeSelf);
-            Tutorial.Instance.BadEnemyCollided();
-            Assert.StartsWith("Oh no!", UIManager.Instance.tutorialPopup.message.text);
-            Assert.True(UIManager.Instance.tutorialPopup.retryButton.activeSelf);
-            Tutorial.Instance.TimeUp();
-            Assert.Equal("Time Up Better Luck next time", UIManager.Instance.tutorialPopup.message.text);
+            for (int frame = 0; frame < 2400 && !verdict.gameObject.activeSelf; frame++)
+            {
+                Vector3 away = drone.transform.position - Assert.Single(ActiveEnemies()).transform.position;
+                if (away.magnitude < 3f) Drag(away.normalized);
+                else Host.Step();
+            }
+            Assert.True(verdict.gameObject.activeSelf);
+            Assert.Equal("Time Up Better Luck next time", verdict.message.text);
+            Assert.True(verdict.retryButton.activeSelf);
+            Assert.Empty(ActiveEnemies());
 
             Tutorial.Instance.OnRetry();
+            Assert.False(verdict.gameObject.activeSelf);
+            Host.Run(0.05f);
             CloseThePopup();
             Host.Run(0.1f);
-            Assert.Equal(2, RedEnemies());
+            MeetTheRedEnemyWith(MyColor.BLUE);
+            Assert.StartsWith("Oh no!", verdict.message.text);
+            Assert.True(verdict.retryButton.activeSelf);
+            Assert.Empty(ActiveEnemies());
+            Assert.All(drone.birds, bird => Assert.False(bird.isDead));
+            Assert.False(UIManager.Instance.revivepanel.gameObject.activeSelf);
+
+            Tutorial.Instance.OnRetry();
+            Host.Run(0.05f);
+            CloseThePopup();
+            Host.Run(0.1f);
+            MeetTheRedEnemyWith(MyColor.RED);
+            Assert.StartsWith("Good Job!", verdict.message.text);
+            Assert.False(verdict.retryButton.activeSelf);
 
             Tutorial.Instance.OnHome();
-            Assert.False(drone.activeSelf);
-            Assert.Equal(0, RedEnemies());
+            Assert.False(verdict.gameObject.activeSelf);
+            Assert.False(drone.gameObject.activeSelf);
+            Assert.Empty(ActiveEnemies());
             Assert.True(UIManager.Instance.homeView.gameObject.activeSelf);
             Assert.True(UIManager.Instance.headerView.gameObject.activeSelf);
             Assert.False(Tutorial.Instance.gameObject.activeSelf);
+
+            StartTheTutorialAndMove();
         }
 
         [Fact]
