@@ -62,9 +62,7 @@ namespace Tests
             Assert.Equal(GameState.GAMEPLAY, GameManager.Instance.gameState);
 
             ClaimedHoursAgo(24);
-            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
-            PlayerPrefs.SetInt("PowerupData0", (int)ItemStatus.UnLocked);
-            PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
+            Bought(0, 1);
             Launch();
             Assert.True(DailyTime.Is24HourDone());
             Assert.False(DailyTime.Is24HourDone());

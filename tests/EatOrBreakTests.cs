@@ -38,9 +38,7 @@ namespace Tests
         [Fact]
         public void TheColourfulBallTheTemporaryShieldTheBeakGuardAndTheExtraLifeEachSaveABeak()
         {
-            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
-            PlayerPrefs.SetInt("PowerupData0", (int)ItemStatus.UnLocked);
-            PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
+            Bought(0, 1);
             Launch();
             PlayRound();
             Bird[] birds = DroneManager.Instance.birds;
@@ -77,8 +75,7 @@ namespace Tests
         [Fact]
         public void RoundsBeforeAndAfterTheTutorialSpendTheirOwnDronesLivesAndShowNoVerdict()
         {
-            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
-            PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
+            Bought(1);
             Launch();
             PlayToGameOver(0);
             Host.Run(0.2f);

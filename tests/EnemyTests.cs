@@ -25,9 +25,14 @@ namespace Tests
             Assert.Equal(3, GameManager.Instance.numberOfEnemyKilled);
             Assert.Equal(new[] { EnemyType.STATIC_ENEMY, EnemyType.LINEAR_MOVING_ENEMY, EnemyType.CURVE_MOVING_ENEMY },
                 EnemyManager.Instance.enemyProbabilityData.Select(d => d.enemyType));
-            Host.Run(20f);
-            Assert.Contains(Host.SceneObjects, go => go.GetComponent<LinearMovingEnemy>() != null);
-            Assert.Contains(Host.SceneObjects, go => go.GetComponent<WaveMoveEnemy>() != null);
+            // Past the last step every type is rolled, the one it added last too.
+            for (int i = 3; i < 50; i++)
+            {
+                EnemyOnBeak(beak.birdColor, beak);
+                Host.Run(0.04f);
+            }
+            Assert.Equal(7, EnemyManager.Instance.enemyProbabilityData.Count);
+            Assert.Contains(Host.SceneObjects, go => go.GetComponent<SuddenScare>() != null);
         }
 
         [Fact]
@@ -69,6 +74,7 @@ namespace Tests
         [Fact]
         public void AnEnemyLeavesWithAParticleWhenItsLifeEndsAndATileEnemyAimsALaserThenIsThrown()
         {
+            Bought(0, 1);
             Launch();
             PlayRound(7f);
             Transform still = tag.product_name.PoolManager.Instance.SpawnStaticEnemy();
@@ -90,7 +96,8 @@ namespace Tests
             Assert.True(Vector3.Distance(thrown.position, DroneManager.Instance.transform.position) < Vector3.Distance(tile, DroneManager.Instance.transform.position) - 1f);
 
             Assert.True(still.gameObject.activeSelf);
-            Host.Run(28f);
+            // Runs until its life of 20 to 30 s ends, before the pool may hand it out again.
+            for (int frame = 0; frame < 2000 && still.gameObject.activeSelf; frame++) Host.Step();
             Assert.False(still.gameObject.activeSelf);
             Assert.Contains(Host.SceneObjects, go => go.name == "EnemyDisappearing(Clone)" && go.activeSelf && go.transform.position == new Vector3(-2f, -5f, 0f));
         }

@@ -30,6 +30,13 @@ namespace Tests
             UnityEngine.Random.InitState(7);
         }
 
+        /// <summary>Power-ups saved as bought before a launch: 0 is the beak guard, 1 the extra life.</summary>
+        protected static void Bought(params int[] powerUps)
+        {
+            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
+            foreach (int index in powerUps) PlayerPrefs.SetInt("PowerupData" + index, (int)ItemStatus.UnLocked);
+        }
+
         /// <summary>Launches the game and runs until the starting page has handed over to home.</summary>
         protected static void Launch(float seconds = 1.5f)
         {
@@ -140,6 +147,7 @@ namespace Tests
             Assert.StartsWith("Hello there!", UIManager.Instance.popupPanel.description.text);
             CloseThePopup();
             Host.Run(3.1f);
+            Assert.DoesNotContain(Host.SceneObjects, go => go.activeInHierarchy && (go.GetComponent<BaseBuzzSaw>() != null || go.GetComponent<FireTile>() != null));
             Assert.StartsWith("Somehow", UIManager.Instance.popupPanel.description.text);
             CloseThePopup();
             Host.Run(2.1f);

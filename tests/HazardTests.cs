@@ -17,8 +17,7 @@ namespace Tests
         [Fact]
         public void TilesPushBackAndSoundAndEveryHazardBreaksTheBeakItTouches()
         {
-            PlayerPrefs.SetInt("isLoadedPowerUpData", 1);
-            PlayerPrefs.SetInt("PowerupData0", (int)ItemStatus.UnLocked);
+            Bought(0);
             Launch();
             PlayRound();
             Rigidbody2D body = DroneManager.Instance.GetComponent<Rigidbody2D>();

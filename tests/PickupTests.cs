@@ -58,6 +58,7 @@ namespace Tests
         [Fact]
         public void PickupsAppearWhileTheRoundRuns()
         {
+            Bought(0);
             Launch();
             PlayRound(10.5f);
             Assert.Equal(1, ActiveTagged(Utility.powerup) + Host.SceneObjects.Count(go => go.activeSelf && go.GetComponent<Coin>() != null));

@@ -42,7 +42,8 @@ namespace Tests
                 new TileData { probability = 3, tileType = TileType.STATIC_TILE },
                 new TileData { probability = 0, tileType = TileType.SPAWNER_TILE },
                 new TileData { probability = 5, tileType = TileType.FIRE_TILE },
-                new TileData { probability = 5, tileType = TileType.BUZZSAWS }
+                new TileData { probability = 5, tileType = TileType.BUZZSAWS },
+                new TileData { probability = 5, tileType = TileType.SPIKES }
             };
             PlayRound(2f);
             var rim = Host.SceneObjects.Where(go => go.activeSelf && go.CompareTag(Utility.tile)).ToList();
@@ -52,15 +53,15 @@ namespace Tests
             Assert.InRange(fire, rim.Count / 4, rim.Count * 3 / 4);
             Assert.Empty(GridGenerator.Instance.GetSpawnerTilePosition());
 
-            // Play again lays the pooled saws anew: each sits at its own cell's offset, in the arena.
+            // Play again lays the pooled hazards anew: a saw at its own cell's offset, each inside the arena.
             GiveUpAfterTheLastLife();
             Host.Run(0.2f);
             UIManager.Instance.gameOverViewFirst.OnPlay();
             Host.Run(2.5f);
-            var saws = Host.SceneObjects.Where(go => go.activeInHierarchy && go.GetComponent<BaseBuzzSaw>() != null).ToList();
-            Assert.True(saws.Count(go => go.transform.localPosition != Vector3.zero) > 3);
-            Assert.All(saws.Where(go => go.GetComponent<StaticBuzzSaw>() != null), go => Assert.True(go.transform.localPosition.magnitude <= 1.25f));
-            Assert.All(saws, go => Assert.True(Mathf.Abs(go.transform.position.x) <= GridGenerator.Instance.GetWidth() && Mathf.Abs(go.transform.position.y) <= GridGenerator.Instance.GetHeight()));
+            var hazards = Host.SceneObjects.Where(go => go.activeInHierarchy && (go.GetComponent<BaseBuzzSaw>() != null || go.GetComponent<BaseSpike>() != null)).ToList();
+            Assert.True(hazards.Count(go => go.transform.localPosition != Vector3.zero) > 3);
+            Assert.All(hazards.Where(go => go.GetComponent<StaticBuzzSaw>() != null), go => Assert.True(go.transform.localPosition.magnitude <= 1.25f));
+            Assert.All(hazards, go => Assert.True(Mathf.Abs(go.transform.position.x) <= GridGenerator.Instance.GetWidth() && Mathf.Abs(go.transform.position.y) <= GridGenerator.Instance.GetHeight()));
         }
 
         [Fact]
