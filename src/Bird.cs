@@ -278,9 +278,9 @@ namespace tag.product_name
         System.Collections.IEnumerator BeakMovement()
         {
             // Only the blue beak starts the timer, so it starts once per drone rather than once
-            // per beak.
+            // per beak; the tutorial's drone runs no round clock.
             yield return Config.GetWaitForSecondPointOne();
-            if(birdColor == MyColor.BLUE)
+            if(birdColor == MyColor.BLUE && !Tutorial.isOn)
             {
                 TimeManager.Instance.EventManager_onGameStart();
             }

@@ -85,6 +85,7 @@ namespace Tests
             Tutorial.Instance.OnHome();
 
             PlayRound();
+            Assert.InRange(TimeManager.Instance.currentTimeInSeconds, 0f, 1f);
             Bird beak = DroneDataManager.Instance.currentDroneObject.GetComponent<DroneManager>().birds[0];
             EnemyOnBeak(beak.birdColor, beak);
             Host.Run(0.04f);
