@@ -159,6 +159,12 @@ namespace Tests
             Host.Run(0.5f);
             Assert.StartsWith("Touching the Border", UIManager.Instance.popupPanel.description.text);
             CloseThePopup();
+            CloseTheEatMessage();
+        }
+
+        /// <summary>The tutorial's eat message, then the red enemy once it is closed.</summary>
+        protected static void CloseTheEatMessage()
+        {
             Host.Run(0.05f);
             Assert.StartsWith("The birds can eat only", UIManager.Instance.popupPanel.description.text);
             Assert.Empty(ActiveEnemies());

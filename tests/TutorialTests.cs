@@ -28,9 +28,7 @@ namespace Tests
 
             Tutorial.Instance.OnRetry();
             Assert.False(verdict.gameObject.activeSelf);
-            Host.Run(0.05f);
-            CloseThePopup();
-            Host.Run(0.1f);
+            CloseTheEatMessage();
             MeetTheRedEnemyWith(MyColor.BLUE);
             Assert.StartsWith("Oh no!", verdict.message.text);
             Assert.True(verdict.retryButton.activeSelf);
@@ -39,9 +37,7 @@ namespace Tests
             Assert.False(UIManager.Instance.revivepanel.gameObject.activeSelf);
 
             Tutorial.Instance.OnRetry();
-            Host.Run(0.05f);
-            CloseThePopup();
-            Host.Run(0.1f);
+            CloseTheEatMessage();
             MeetTheRedEnemyWith(MyColor.RED);
             Assert.StartsWith("Good Job!", verdict.message.text);
             Assert.False(verdict.retryButton.activeSelf);
