@@ -73,6 +73,7 @@ namespace tag.product_name
             // Zeroing pause freezes the lifetime countdown and any motion scaled by pause while
             // the object sits in the pool.
             pause = 0;
+            if (growingShrinking != null) growingShrinking.Kill(false);
             EventManager.onStopAll -= EventManager_onStopAll;
             EventManager.onRevive -= EventManager_onRevive;
             EventManager.onBuffetMode -= EventManager_onBuffetMode;
@@ -141,12 +142,13 @@ namespace tag.product_name
             this.enemyColor = enemyColor;
             this.isFromBaseSpawnerTile = isFromBaseSpawnerTile;
             SetColor();
-            if (PowerUpsManager.Instance.isBuffetModeOn)
+            // OnEnable may already have started the colour cycling; a second one is not started.
+            if (PowerUpsManager.Instance.isBuffetModeOn && !isBuffetOn)
             {
                 isBuffetOn = true;
                 StartCoroutine(BuffetMode());
             }
-            else
+            else if (!PowerUpsManager.Instance.isBuffetModeOn)
             {
                 isBuffetOn = false;
             }
@@ -431,7 +433,8 @@ namespace tag.product_name
         {
             StartShringingAndGrowing();
             DecideLifeSpan();
-            pause = 1;
+            // The revive panel's stop-all holds until revive, even when a laser ends under it.
+            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
             float currentRemainingTime = lifeSpan;
             while (currentRemainingTime > 0)
             {
@@ -475,7 +478,7 @@ namespace tag.product_name
                 yield return 0;
             }
             StartMovement();
-            pause = 1;
+            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
             
 
 

@@ -11,6 +11,7 @@ namespace tag.product_name
 	public class Coin : MonoBehaviour {
 		public SpriteRenderer coinSprite;
 		private bool isCollected;
+		private Sequence blinking;
 
 		void OnEnable()
 		{
@@ -32,7 +33,7 @@ namespace tag.product_name
 		public void StartBlinking() {
 			// Alternates fade out and fade in six times at 0.2 seconds each, about 1.2 seconds in
 			// total, then despawns.
-			Sequence s = DOTween.Sequence().OnComplete(() => { PoolManager.Instance.Despawn(transform) ; });
+			Sequence s = blinking = DOTween.Sequence().OnComplete(() => { PoolManager.Instance.Despawn(transform) ; });
 			s.Insert(0, coinSprite.DOFade(0, 0.2f)); 
 			s.Insert(0.2f, coinSprite.DOFade(1, 0.2f)); 
 			s.Insert(0.4f, coinSprite.DOFade(0, 0.2f)); 
@@ -42,6 +43,8 @@ namespace tag.product_name
 		}
 
 		public void CollectCoin() {
+			// A coin collected while it blinks must not be despawned again when the blink ends.
+			if (blinking != null) blinking.Kill();
 			EventManager.RaiseOnScoreChange(1);
 			// This local transform hides the component's own transform, which is why
 			// this.transform is used for the coin.

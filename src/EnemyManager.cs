@@ -283,8 +283,8 @@ public class EnemyManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Rolls in [0, total) and picks the first entry whose running sum reaches it; with weights 5
-    /// and 5, rolls 0 to 5 give the first type and 6 to 9 the second.
+    /// Rolls in [0, total) and picks the first entry whose running sum exceeds it; with weights 5
+    /// and 5, rolls 0 to 4 give the first type and 5 to 9 the second.
     /// </summary>
     EnemyType enemyTypeChecking()
     {
@@ -297,7 +297,7 @@ public class EnemyManager : MonoBehaviour
         {
             temp += enemyProbabilityData[i].probability;
             enemytype = enemyProbabilityData[i].enemyType;
-            if(typeOfChanceEnemyTypeIn100 <= temp)
+            if(typeOfChanceEnemyTypeIn100 < temp)
             {          
                 break;
             }
@@ -437,13 +437,13 @@ public class EnemyManager : MonoBehaviour
 
     public void OnFarDistanceChange(string text)
     {
-        // float.Parse throws on text that is not a number.
-        farDistance = float.Parse(text);
+        // Text that is not a number yet, as while typing, keeps the last distance.
+        farDistance = float.TryParse(text, out float far) ? far : farDistance;
     }
 
     public void OnNearDistance(string text)
     {
-        nearDistance = float.Parse(text);
+        nearDistance = float.TryParse(text, out float near) ? near : nearDistance;
     }
 }
 }

@@ -26,14 +26,14 @@ namespace tag.product_name
             {
                 spawnedObjects++;
 
-                Spawn();
                 #region Line Break
 
-                // Same stop rule as the full walk: ends after returning to the bottom row from any
-                // side other than 0.
+                // Same stop rule as the full walk: ends on returning to the bottom row from any
+                // side other than 0, before the start corner is laid again.
                 if (sideOfSpawning != 0 && currentY <= -height) break;
 
                 #endregion
+                Spawn();
 
                 #region Spawning in the edges
 

@@ -35,13 +35,12 @@ namespace tag.product_name{
 
             waitForSecond = new WaitForSeconds(0.15f);
             int count = 0;
-            // Records only the first equipped power-up into slot 0; the list must already have an
-            // element there or the write throws.
+            // Adds only the first equipped power-up to the unlocked list.
             for (int i = 0; i < this.powerUpData.Length; i++)
             {
                 if (this.powerUpData[i].itemStatus == ItemStatus.Equiped)
                 {
-                    unlockedPowerUpData[count] = this.powerUpData[i].powerUptype;
+                    unlockedPowerUpData.Add(this.powerUpData[i].powerUptype);
                     count++;
                     break;
                 }

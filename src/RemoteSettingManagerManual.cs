@@ -30,6 +30,11 @@ namespace tag.product_name
             SpawnRateSetter();
         }
 
+        void OnDestroy()
+        {
+            RemoteSettings.Updated -= RemoteSettings_Updated;
+        }
+
         void RemoteSettings_Updated()
         {
             keys = new string[RemoteSettings.GetKeys().Length];

@@ -15,7 +15,7 @@ namespace tag.product_name
 		private bool isDroneSpawned;
 
 		void Awake() {
-			this.parent = GetComponentInParent<Transform>();
+			this.parent = transform.parent;
 
 		}
 

@@ -42,15 +42,17 @@ namespace tag.product_name
 			// The goal comes from GetLocation and must be known before the angles are worked out.
 			lastPosition = GetLocation();
 			firstPosition = transform.position;
+			// A pooled enemy starts its sways afresh.
+			i = 0;
+			time = 0;
 			CalculateDirectionAndAngle();
 		}
 
 		public override void PerformMotion()
 		{
 			time += Time.deltaTime;
-			// The angle lerps at time * 0.1, so when time reaches 1 and the points swap, only a
-			// tenth of the sweep has been covered.
-			transform.eulerAngles = Utility.GetAndSetVector(0f, 0f, Mathf.Lerp(initPoint, lastPoint, time * 0.1f));
+			// The angle covers the whole sweep by the time the points swap.
+			transform.eulerAngles = Utility.GetAndSetVector(0f, 0f, Mathf.Lerp(initPoint, lastPoint, time));
 			transform.Translate(Vector2.up * 2 *  Time.deltaTime * pause);
 			// Each sway lasts one second; for example, at 60 fps that is about 60 frames before
 			// the points swap.

@@ -50,6 +50,13 @@ namespace Tests
                 body.velocity = Vector2.zero;
                 body.transform.position = Vector3.zero;
             }
+
+            // A scary saw slides out while the drone is near its tile, however far the saw itself is.
+            Transform scary = Pool.Instance.ScaryBuzzSaw();
+            scary.GetComponentInChildren<ScaryBuzzSaw>().ChangeTransform(0f, 1.25f);
+            scary.position = new Vector3(1.9f, 0f, 0f);
+            Host.Run(0.5f);
+            Assert.True(scary.GetChild(0).localPosition.y > 1.5f);
         }
     }
 }

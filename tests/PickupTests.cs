@@ -20,21 +20,31 @@ namespace Tests
             coin.position = beak.transform.position;
             Transform lostCoin = Pool.Instance.Coin();
             lostCoin.position = new Vector3(2f, 5f, 0f);
+            Transform blinkingCoin = Pool.Instance.Coin();
+            blinkingCoin.position = new Vector3(-2f, 5f, 0f);
             Host.Run(0.04f);
             Assert.False(coin.gameObject.activeSelf);
             Assert.Equal(1, GameManager.Instance.numberOfCoinsCollected);
             Host.Run(5.1f);
             Assert.True(lostCoin.gameObject.activeSelf);
             Assert.True(lostCoin.GetComponent<Coin>().coinSprite.color.a < 1f);
+            // A coin collected while it blinks leaves the next coins the pool hands out alone.
+            blinkingCoin.position = beak.transform.position;
+            Host.Run(0.04f);
+            Assert.Equal(2, GameManager.Instance.numberOfCoinsCollected);
+            Transform[] nextCoins = { Pool.Instance.Coin(), Pool.Instance.Coin() };
+            nextCoins[0].position = new Vector3(-2f, 5f, 0f);
+            nextCoins[1].position = new Vector3(-3f, 5f, 0f);
             Host.Run(1.3f);
             Assert.False(lostCoin.gameObject.activeSelf);
+            Assert.All(nextCoins, c => Assert.True(c.gameObject.activeSelf));
 
             Pool.Instance.SpawnDoublePowerup().position = drone.transform.position;
             Host.Run(0.04f);
             Assert.True(drone.doublePoint.activeSelf);
             EnemyOnBeak(beak.birdColor, beak);
             Host.Run(0.04f);
-            Assert.Equal(1 + 2 * CoinTimeAndChestManager.Instance.GetCoinsPerKill(), GameManager.Instance.numberOfCoinsCollected);
+            Assert.Equal(2 + 2 * CoinTimeAndChestManager.Instance.GetCoinsPerKill(), GameManager.Instance.numberOfCoinsCollected);
 
             Rotation rotation = drone.GetComponent<Rotation>();
             Pool.Instance.SpawnSlowDownRotation().position = drone.transform.position;

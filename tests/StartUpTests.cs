@@ -29,6 +29,7 @@ namespace Tests
 
             PlayerPrefs.SetInt("DroneData3", (int)ItemStatus.UnLocked);
             PlayerPrefs.SetInt("EnvironmentData2", (int)ItemStatus.UnLocked);
+            PlayerPrefs.SetInt("PowerupData0", (int)ItemStatus.Equiped);
             PlayerPrefs.SetInt("PowerupData1", (int)ItemStatus.UnLocked);
             PlayerPrefs.SetInt("coin", 12000);
             Launch();
@@ -37,7 +38,7 @@ namespace Tests
             Assert.Equal(ItemStatus.UnLocked, DroneDataManager.Instance.droneData[3].itemStatus);
             Assert.Equal(ItemStatus.UnLocked, HomeViewDataManager.Instance.environmentData[2].itemStatus);
             Assert.Equal(ItemStatus.UnLocked, PowerUpDataManager.Instance.powerUpData[1].itemStatus);
-            Assert.Contains(PowerupType.EXTRA_LIFE, PowerUpDataManager.Instance.unlockedPowerUpData);
+            Assert.Equal(new[] { PowerupType.EXTRA_LIFE, PowerupType.BEAK_GUARD }, PowerUpDataManager.Instance.unlockedPowerUpData);
             Assert.Same(DroneDataManager.Instance.droneData[0].drone, DroneDataManager.Instance.currentDroneObject);
         }
     }
