@@ -348,7 +348,9 @@ namespace Example
             Set(carousel, "panelGap", 400f);
             Set(carousel, "minDistance", 100f);
             Set(carousel, "scrollType", scrollType);
-            foreach (string curve in new[] { "motionCurve", "mainScaleCurve", "scaleCurve" }) Set(carousel, curve, linear);
+            foreach (string curve in new[] { "motionCurve", "mainScaleCurve" }) Set(carousel, curve, linear);
+            // A drag grows the neighbour from the small size to full as the centre shrinks.
+            Set(carousel, "scaleCurve", new AnimationCurve(new Keyframe(0f, 0.65f), new Keyframe(0.35f, 1f)));
         }
 
         static GameObject ImageButton(Transform parent, string name)

@@ -32,6 +32,7 @@ namespace tag.product_name
         float[] individualDistance;
         float startXPosition;
         bool isMoving;
+        int slideDirection;
 
         Vector3 defaultRotation;
         Vector3 scrollParentDefaultPosition;
@@ -44,7 +45,16 @@ namespace tag.product_name
 
         void OnEnable()
         {
-            SetPanels();
+            // A slide cut short when the carousel was hidden goes on from where it stopped, so
+            // its rest position is not taken from the moved parent.
+            if (isMoving)
+            {
+                StartCoroutine(MoveAnimation(animationTime, slideDirection));
+            }
+            else
+            {
+                SetPanels();
+            }
         }
 
         void Start()
@@ -56,12 +66,17 @@ namespace tag.product_name
 
         void Update()
         {
-            // While a move animates, no layout, drag scaling or swipe is processed, so a press
-            // made then never records a start position.
+            // While a move animates, no layout, drag scaling or swipe is processed; only a press
+            // is recorded.
             if (isMoving == false)
             {
                 ChangePanelsPositions();
                 CheckForSwipe();
+            }
+            else if (Input.GetMouseButtonDown(0))
+            {
+                // A press made during a slide still starts the next swipe.
+                startXPosition = Input.mousePosition.x;
             }
         }
 
@@ -103,13 +118,13 @@ namespace tag.product_name
                 
                 if (startXPosition - Input.mousePosition.x > 0 && currentRoomCounter + 1 < panelLength)
                 {
-                        panels[currentRoomCounter].transform.localScale = Vector3.one * scaleCurve.Evaluate(1-process);
+                        panels[currentRoomCounter + 1].transform.localScale = Vector3.one * scaleCurve.Evaluate(1-process);
                     
                     
                 }
                 else if(startXPosition - Input.mousePosition.x < 0 && currentRoomCounter - 1 >= 0)
                 {
-                    panels[currentRoomCounter].transform.localScale = Vector3.one * scaleCurve.Evaluate(1-process);
+                    panels[currentRoomCounter - 1].transform.localScale = Vector3.one * scaleCurve.Evaluate(1-process);
                 }
                 panels[currentRoomCounter].transform.localScale = Vector3.one * process;
             }
@@ -300,6 +315,7 @@ namespace tag.product_name
             }
 
             isMoving = true;
+            slideDirection = moveDirection;
             scrollRect.enabled = false;
             
             Vector3 startPos = scrollParent.transform.position;

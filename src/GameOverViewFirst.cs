@@ -17,6 +17,7 @@ namespace tag.product_name
         public FillChestBar fillChestBar;
         Coroutine currentEnumerator;
         Vector3 killFirstPosition;
+        bool isFirstPositionCaptured;
         Vector3 coinFirstPosition;
         private float totalTime = 5.0f;
         public int coinAmount;
@@ -37,12 +38,12 @@ namespace tag.product_name
         private void OnEnable()
         {
 
-            // The stored kill position doubles as a "not yet captured" flag. Any stored x of
-            // exactly 0 makes GetPosition run again on the next enable, reading wherever the label
-            // sits at that moment.
-            if (killFirstPosition.x == 0)
+            // The labels' layout positions are captured on the first enable only, before any
+            // animation has moved them.
+            if (!isFirstPositionCaptured)
             {
                 GetPosition();
+                isFirstPositionCaptured = true;
             }
             // Puts both flying labels back at their captured layout position and scale 1, then
             // hides them, so every round's animation starts from the same place.
@@ -372,11 +373,11 @@ namespace tag.product_name
                 // The value comes from the overload that takes this round's kills.
                 s.Insert(0, fillChestBar.barImage.DOFillAmount(CoinTimeAndChestManager.Instance.AmountOfKillInChestBar(killAmount), 1f));
                 fillChestBar.FillBar();
-                kill.SetActive(false);
                 // Kills are recorded in data before the wait, so the count is stored even if the
                 // view is left during the animation.
                 GameManager.Instance.AddInDataKill();
                 yield return Config.waitForOneSecond;
+                kill.SetActive(false);
             }
             yield return Config.GetWaitForSecondPointOne();
             if (coinAmount > 0) {

@@ -39,6 +39,7 @@ namespace tag.product_name
         private float[] individualDistance;
         private float startX;
         private bool isMoving;
+        private int slideDirection;
 
         private Vector3 defaultRotation;
         private Vector3 scrollParentDefault;
@@ -56,7 +57,16 @@ namespace tag.product_name
         /// </summary>
         void OnEnable()
         {
-            SetPanels();
+            // A slide cut short when the carousel was hidden goes on from where it stopped, so
+            // its rest position is not taken from the moved parent.
+            if (isMoving)
+            {
+                StartCoroutine(MoveAnimation(animationTime, slideDirection));
+            }
+            else
+            {
+                SetPanels();
+            }
         }
 
         void Start()
@@ -77,6 +87,11 @@ namespace tag.product_name
             {
                 ChangePanelss();
                 CheckForSwipe();
+            }
+            else if (Input.GetMouseButtonDown(0))
+            {
+                // A press made during a slide still starts the next swipe.
+                startX = Input.mousePosition.x;
             }
 
         }
@@ -172,7 +187,8 @@ namespace tag.product_name
                 }
             }
 
-            // Captured on each enable; SetParent snaps the parent back here after every move.
+            // Captured on each enable with no slide to finish; SetParent snaps the parent back
+            // here after every move.
             scrollParentDefault = scrollParent.transform.localPosition;
 
             panelObjectsScale = new Vector3[panelLength];
@@ -268,6 +284,7 @@ namespace tag.product_name
         IEnumerator MoveAnimation(float time, int moveDirection)
         {
             isMoving = true;
+            slideDirection = moveDirection;
             scrollRect.enabled = false;
 
             Vector3 startPos = scrollParent.transform.localPosition;

@@ -39,6 +39,7 @@ namespace tag.product_name
         private float[] individualDistance;
         private float startX;
         private bool isMoving;
+        private int slideDirection;
 
         private Vector3 defaultRotation;
         private Vector3 scrollParentDefault;
@@ -52,7 +53,16 @@ namespace tag.product_name
 
         void OnEnable()
         {
-            SetPanels();
+            // A slide cut short when the carousel was hidden goes on from where it stopped, so
+            // its rest position is not taken from the moved parent.
+            if (isMoving)
+            {
+                StartCoroutine(MoveAnimation(animationTime, slideDirection));
+            }
+            else
+            {
+                SetPanels();
+            }
         }
 
         void Start()
@@ -73,6 +83,11 @@ namespace tag.product_name
                 UIManager.Instance.headerView.DisplayBarOnEnable((EnvironmentType)currentRoomCounter);
                 ChangePanelss();
                 CheckForSwipe();
+            }
+            else if (Input.GetMouseButtonDown(0))
+            {
+                // A press made during a slide still starts the next swipe.
+                startX = Input.mousePosition.x;
             }
 
         }
@@ -111,7 +126,8 @@ namespace tag.product_name
         }
 
         /// <summary>
-        /// While held, shrinks the centred panel as the finger moves; when released, eases it back
+        /// While held, shrinks the centred panel as the finger moves and grows the neighbour it
+        /// moves toward; when released, eases it back
         /// to full size and its neighbours to 0.65.
         /// </summary>
         void DragScrollParent()
@@ -125,15 +141,15 @@ namespace tag.product_name
 
                 if (startX - Input.mousePosition.x > 0 && currentRoomCounter + 1 < panelLength)
                 {
-                    panels[currentRoomCounter].transform.localScale = Vector3.one * scaleCurve.Evaluate(1 - distance);
+                    panels[currentRoomCounter + 1].transform.localScale = Vector3.one * scaleCurve.Evaluate(1 - distance);
                 }
                 else if (startX - Input.mousePosition.x < 0 && currentRoomCounter - 1 >= 0)
                 {
-                    panels[currentRoomCounter].transform.localScale = Vector3.one * scaleCurve.Evaluate(1 - distance);
+                    panels[currentRoomCounter - 1].transform.localScale = Vector3.one * scaleCurve.Evaluate(1 - distance);
                 }
 
-                // Overwrites the curve-based scale above, so the centred panel ends at the linear
-                // drag scale.
+                // The neighbour the finger moves toward grows on the curve above; the centred
+                // panel shrinks at the linear drag scale.
                 panels[currentRoomCounter].transform.localScale = Vector3.one * distance;
             }
             else
@@ -209,11 +225,9 @@ namespace tag.product_name
                     SetPanelScale(i);
                 }
 
-                // curlyScroll uses the dota scaling here, so defaultRotation stays zero and the
-                // curly animation below has no rotation.
                 if (scrollType == ScrollType.curlyScroll)
                 {
-                    DotaDataSet();
+                    SetPanelDefaultRotation(i);
                 }
                 if (scrollType == ScrollType.dota)
                 {
@@ -352,6 +366,7 @@ namespace tag.product_name
             }
 
             isMoving = true;
+            slideDirection = moveDirection;
             scrollRect.enabled = false;
 
             Vector3 startPos = scrollParent.transform.localPosition;

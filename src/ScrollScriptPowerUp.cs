@@ -37,6 +37,7 @@ namespace tag.product_name
         private float[] individualDistance;
         private float startX;
         private bool isMoving;
+        private int slideDirection;
 
         private Vector3 defaultRotation;
         private Vector3 scrollParentDefault;
@@ -50,7 +51,16 @@ namespace tag.product_name
 
         void OnEnable()
         {
-            SetPanels();
+            // A slide cut short when the carousel was hidden goes on from where it stopped, so
+            // its rest position is not taken from the moved parent.
+            if (isMoving)
+            {
+                StartCoroutine(MoveAnimation(animationTime, slideDirection));
+            }
+            else
+            {
+                SetPanels();
+            }
         }
 
         void Start()
@@ -64,11 +74,16 @@ namespace tag.product_name
         // Update is called once per frame
         void Update()
         {
-            // Input and layout are frozen while a slide is in progress.
+            // Input and layout are frozen while a slide is in progress; only a press is recorded.
             if (!isMoving)
             {
                 ChangePanelss();
                 CheckForSwipe();
+            }
+            else if (Input.GetMouseButtonDown(0))
+            {
+                // A press made during a slide still starts the next swipe.
+                startX = Input.mousePosition.x;
             }
 
         }
@@ -247,6 +262,7 @@ namespace tag.product_name
         IEnumerator MoveAnimation(float time, int moveDirection)
         {
             isMoving = true;
+            slideDirection = moveDirection;
             scrollRect.enabled = false;
 
             Vector3 startPos = scrollParent.transform.localPosition;

@@ -55,8 +55,8 @@ namespace Tests
             Host.Run(seconds);
         }
 
-        /// <summary>A finger pressed at one screen point, moved to another and lifted.</summary>
-        protected static void Swipe(float fromX, float toX)
+        /// <summary>A finger pressed at one screen point, moved to another and lifted, then time for the slide.</summary>
+        protected static void Swipe(float fromX, float toX, float slide = 0.6f)
         {
             Host.SetPointer(fromX, 960f, true);
             Host.Step();
@@ -64,7 +64,7 @@ namespace Tests
             Host.Step();
             Host.SetPointer(toX, 960f, false);
             Host.Step();
-            Host.Run(0.6f);
+            Host.Run(slide);
         }
 
         protected static T Find<T>() where T : Component

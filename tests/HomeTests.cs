@@ -56,11 +56,22 @@ namespace Tests
             Assert.Equal(ItemStatus.Locked, HomeViewDataManager.Instance.environmentData[2].itemStatus);
             Assert.True(UIManager.Instance.storeView.gameObject.activeSelf);
 
-            Swipe(300f, 800f);
+            // Played mid-slide, home ends the slide when it shows again and swipes on from its rest position.
+            GameObject parent = UIManager.Instance.homeView.GetComponentInChildren<ScrollScriptHomeView>().scrollParent;
+            Vector3 rest = parent.transform.localPosition;
+            Swipe(300f, 800f, 0.15f);
             HomeViewDataManager.Instance.ClickOnPurchase();
             Assert.Equal(GameState.GAMEPLAY, GameManager.Instance.gameState);
             Assert.Equal(EnvironmentType.FOREST, spriteSheetManager.Instance.GetEnvironmentType());
             Assert.False(UIManager.Instance.homeView.gameObject.activeSelf);
+            GiveUpAfterTheLastLife();
+            Host.Run(0.2f);
+            UIManager.Instance.gameOverViewFirst.ClickOnSkip();
+            Host.Run(1f);
+            Assert.Equal(rest, parent.transform.localPosition);
+            Swipe(800f, 300f);
+            Assert.Equal((int)EnvironmentType.SNOW, ScrollScriptHomeView.currentRoomCounter);
+            Assert.Equal(rest, parent.transform.localPosition);
         }
     }
 }

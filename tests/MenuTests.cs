@@ -44,6 +44,27 @@ namespace Tests
             Assert.Equal(1, ScrollScriptPack.currentRoomCounter);
             Assert.Equal(1, ScrollScriptPowerUp.currentRoomCounter);
             Assert.Equal(1, BaseScrollView.currentRoomCounter);
+
+            // Hidden mid-slide and shown again, each carousel ends its slide at its rest position and swipes on.
+            Vector3[] rest = Host.SceneObjects.Where(go => go.name == "ScrollParent").Select(go => go.transform.localPosition).ToArray();
+            Swipe(800f, 300f, 0.15f);
+            foreach (BaseView view in views) view.HideView();
+            Host.Run(0.5f);
+            foreach (BaseView view in views) view.ShowView();
+            Host.Run(0.6f);
+            Assert.Equal(rest, Host.SceneObjects.Where(go => go.name == "ScrollParent").Select(go => go.transform.localPosition));
+            Swipe(800f, 300f, 0.1f);
+            int[] counters = { ScrollScriptDroneView.currentRoomCounter, ScrollScriptPack.currentRoomCounter, ScrollScriptPowerUp.currentRoomCounter, BaseScrollView.currentRoomCounter };
+            Assert.Equal(new[] { 3, 0, 3, 0 }, counters);
+
+            // A press made during a slide and lifted where it was pressed is no swipe.
+            Host.SetPointer(300f, 960f, true);
+            Host.Step();
+            Host.Run(0.6f);
+            Host.SetPointer(300f, 960f, false);
+            Host.Step();
+            Host.Run(0.6f);
+            Assert.Equal(counters, new[] { ScrollScriptDroneView.currentRoomCounter, ScrollScriptPack.currentRoomCounter, ScrollScriptPowerUp.currentRoomCounter, BaseScrollView.currentRoomCounter });
         }
     }
 
