@@ -109,7 +109,7 @@ namespace tag.product_name
             StartCoroutine(KillMe());
             StartMovement();
 
-            pause = 1;
+            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace tag.product_name
         {
             yield return Config.waitForOneSecond;
             Init();
-            pause = 1;
+            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
         }
 
         /// <summary>
@@ -433,7 +433,8 @@ namespace tag.product_name
         {
             StartShringingAndGrowing();
             DecideLifeSpan();
-            // The revive panel's stop-all holds until revive, even when a laser ends under it.
+            // The revive panel's stop-all holds until revive, even when a fade-in or laser ends
+            // under it.
             if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
             float currentRemainingTime = lifeSpan;
             while (currentRemainingTime > 0)
