@@ -68,6 +68,15 @@ namespace tag.product_name
             pause = 0;
         }
 
+        /// <summary>
+        /// The revive panel's stop-all holds until revive, even when a fade-in, laser or throw
+        /// ends under it.
+        /// </summary>
+        void Unpause()
+        {
+            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
+        }
+
         private void OnDisable()
         {
             // Zeroing pause freezes the lifetime countdown and any motion scaled by pause while
@@ -109,7 +118,7 @@ namespace tag.product_name
             StartCoroutine(KillMe());
             StartMovement();
 
-            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
+            Unpause();
         }
 
         /// <summary>
@@ -407,7 +416,7 @@ namespace tag.product_name
         {
             yield return Config.waitForOneSecond;
             Init();
-            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
+            Unpause();
         }
 
         /// <summary>
@@ -433,9 +442,7 @@ namespace tag.product_name
         {
             StartShringingAndGrowing();
             DecideLifeSpan();
-            // The revive panel's stop-all holds until revive, even when a fade-in or laser ends
-            // under it.
-            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
+            Unpause();
             float currentRemainingTime = lifeSpan;
             while (currentRemainingTime > 0)
             {
@@ -479,7 +486,7 @@ namespace tag.product_name
                 yield return 0;
             }
             StartMovement();
-            if (GameManager.Instance.gameState != GameState.REVIVE) pause = 1;
+            Unpause();
             
 
 

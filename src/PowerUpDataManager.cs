@@ -34,14 +34,12 @@ namespace tag.product_name{
 			}
 
             waitForSecond = new WaitForSeconds(0.15f);
-            int count = 0;
             // Adds only the first equipped power-up to the unlocked list.
             for (int i = 0; i < this.powerUpData.Length; i++)
             {
                 if (this.powerUpData[i].itemStatus == ItemStatus.Equiped)
                 {
                     unlockedPowerUpData.Add(this.powerUpData[i].powerUptype);
-                    count++;
                     break;
                 }
             }

@@ -127,8 +127,7 @@ namespace tag.product_name
 
         /// <summary>
         /// While held, shrinks the centred panel as the finger moves and grows the neighbour it
-        /// moves toward; when released, eases it back
-        /// to full size and its neighbours to 0.65.
+        /// moves toward; when released, eases it back to full size and its neighbours to 0.65.
         /// </summary>
         void DragScrollParent()
         {

@@ -54,8 +54,8 @@ namespace Tests
             Host.Run(0.6f);
             Assert.Equal(rest, Host.SceneObjects.Where(go => go.name == "ScrollParent").Select(go => go.transform.localPosition));
             Swipe(800f, 300f, 0.1f);
-            int[] counters = { ScrollScriptDroneView.currentRoomCounter, ScrollScriptPack.currentRoomCounter, ScrollScriptPowerUp.currentRoomCounter, BaseScrollView.currentRoomCounter };
-            Assert.Equal(new[] { 3, 0, 3, 0 }, counters);
+            int[] Counters() => new[] { ScrollScriptDroneView.currentRoomCounter, ScrollScriptPack.currentRoomCounter, ScrollScriptPowerUp.currentRoomCounter, BaseScrollView.currentRoomCounter };
+            Assert.Equal(new[] { 3, 0, 3, 0 }, Counters());
 
             // A press made during a slide and lifted where it was pressed is no swipe.
             Host.SetPointer(300f, 960f, true);
@@ -64,7 +64,7 @@ namespace Tests
             Host.SetPointer(300f, 960f, false);
             Host.Step();
             Host.Run(0.6f);
-            Assert.Equal(counters, new[] { ScrollScriptDroneView.currentRoomCounter, ScrollScriptPack.currentRoomCounter, ScrollScriptPowerUp.currentRoomCounter, BaseScrollView.currentRoomCounter });
+            Assert.Equal(new[] { 3, 0, 3, 0 }, Counters());
         }
     }
 
