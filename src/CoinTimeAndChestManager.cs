@@ -62,13 +62,13 @@ namespace tag.product_name
         {
             // Compound growth per level, rounded up. With 5 coins, 10% and level 2, this is 1.1^2
             // * 5 = 6.05, which becomes 7.
-            float tempCoin =  Mathf.Pow(1+ (float)coinPerKillPercentageIncrease/100,coinMultiplayerLevel) * (float)initCoinsPerKill ;
+            float tempCoin =  Mathf.Pow(1+ (float)coinPerKillPercentageIncrease/100,coinMultiplayerLevel) * initCoinsPerKill ;
             return (int)Mathf.Ceil(tempCoin);
         }
         
         public int GetCoinsPerKillUpgradeCost()
         {
-            float temp = Mathf.Pow(1+ (float)coinPerKillUpgradePercentageIncrease/100,coinMultiplayerLevel) * (float)initUpgradeCoinMultiplayer ;
+            float temp = Mathf.Pow(1+ (float)coinPerKillUpgradePercentageIncrease/100,coinMultiplayerLevel) * initUpgradeCoinMultiplayer ;
             return (int)Mathf.Ceil(temp);
         }
 
@@ -96,7 +96,7 @@ namespace tag.product_name
         #region BuffetTime
         public int GetBuffetTimeMultiplyer()
         {
-            float tempBuffetTime =  Mathf.Pow(1+ (float)buffetModeTimePercentageIncrease/100,buffetModeLevel) * (float)initBuffetModeTime;
+            float tempBuffetTime =  Mathf.Pow(1+ (float)buffetModeTimePercentageIncrease/100,buffetModeLevel) * initBuffetModeTime;
             return (int)Mathf.Ceil(tempBuffetTime);
         }
         public int GetCurrentBuffetTimePercentage()
@@ -116,7 +116,7 @@ namespace tag.product_name
         }
         public int GetBuffetTimeMultiplyerCost()
         {
-            float TempBuffetTime = Mathf.Pow(1+ (float)buffetModeUpgradePercentageIncrease/100,buffetModeLevel) * (float)initUpgradeBuffetModeTime ;
+            float TempBuffetTime = Mathf.Pow(1+ (float)buffetModeUpgradePercentageIncrease/100,buffetModeLevel) * initUpgradeBuffetModeTime ;
             Debug.Log(TempBuffetTime+"TempBuffetTime");
             // This cost is truncated, not rounded up like the other costs, so 12.9 becomes 12.
             return (int)TempBuffetTime;
@@ -155,7 +155,7 @@ namespace tag.product_name
             currentKillForChest += killInThisGame;
             // Progress is the stored kill count over the current threshold. 10 stored kills
             // against a threshold of 20 gives 0.5.
-            float amount = (float)currentKillForChest/(ChestUnlockAtKills() * (float) 1) ;
+            float amount = (float)currentKillForChest/ChestUnlockAtKills() ;
             Debug.Log(currentKillForChest+ "current : unlocksAt " +  ChestUnlockAtKills() +" amount" + amount);
             // Reaching 1 opens the chest, which resets the stored count to 0. Kills beyond the
             // threshold are not carried into the next chest.
@@ -168,7 +168,7 @@ namespace tag.product_name
         public float AmountOfKillInChestBar()
         {
         
-            float amount = (float)currentKillForChest/(ChestUnlockAtKills() * (float) 1) ;
+            float amount = (float)currentKillForChest/ChestUnlockAtKills() ;
             Debug.Log(currentKillForChest+ "current : unlocksAt " +  ChestUnlockAtKills() +" amount" + amount);
             return amount;
         }

@@ -60,20 +60,20 @@ namespace tag.product_name
 			while (true)
 			{
 				target = DroneManager.Instance.GetTransformOfDrone ();
-				Vector2 direction = (Vector2) target.position - (Vector2) transform.position;
+				Vector2 direction = target.position - transform.position;
 				// Atan2 measures from the x axis while the sprite faces up, so subtracting 90
 				// lines transform.up with the direction.
 				angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90f;
 				transform.rotation = Quaternion.Euler(0f, 0f, angle);  
 
-				if (Vector2.Distance((Vector2) target.position, (Vector2) transform.position) > distance) {
-					rigidBody.velocity = (Vector2)transform.up * speed * pause;
+				if (Vector2.Distance(target.position, transform.position) > distance) {
+					rigidBody.velocity = transform.up * speed * pause;
 					this.isCollidedWithTile = false;
 				} else {
 					// isCollidedWithTile is never set to true in this class, so this branch relies
 					// on something outside it.
 					if(this.isCollidedWithTile) {
-						rigidBody.velocity = (Vector2)Utility.GetZeroVector();
+						rigidBody.velocity = Utility.GetZeroVector();
 					} else {
 						angle += 90f;
 						transform.rotation = Quaternion.Euler(0f, 0f, angle); 
@@ -95,9 +95,9 @@ namespace tag.product_name
 			// Runs every frame with no exit, moving along the rotated up axis.
 			while (true) {
 				if(this.isCollidedWithTile) {
-					rigidBody.velocity = (Vector2)Utility.GetZeroVector();
+					rigidBody.velocity = Utility.GetZeroVector();
 				} else {
-					rigidBody.velocity = (Vector2)transform.up * speed * pause;
+					rigidBody.velocity = transform.up * speed * pause;
 				}
 
 				yield return 0;

@@ -70,7 +70,7 @@ namespace tag.product_name
 
 		private void CalculateDirectionAndAngle()
 		{
-			Vector2 direction = (Vector2) lastPosition - (Vector2) firstPosition;
+			Vector2 direction = lastPosition - firstPosition;
 			// The cast applies before the division: a distance of 7.9 becomes 7, which gives 3
 			// sways before turning.
 			iteration =(int) direction.magnitude / 2;
