@@ -99,7 +99,7 @@ namespace tag.product_name
         /// </summary>
         void OnTriggerEnter2D(Collider2D col)
         {
-            if (col.CompareTag("Player"))
+            if (col.CompareTag(Utility.player))
             {
                 Vector3 dir = transform.position - col.transform.position;
                 dir.Normalize();

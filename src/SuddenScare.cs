@@ -18,7 +18,7 @@ namespace tag.product_name
 		{
 			// Knocks the player away from this enemy: the direction runs from the player toward
 			// the enemy, so the negated force pushes outward with a fixed strength of 1000.
-			if (col.CompareTag("Player")) {
+			if (col.CompareTag(Utility.player)) {
 				Vector3 direction = this.transform.position - col.transform.position;
 				direction.Normalize();
 				col.gameObject.GetComponent<Rigidbody2D>().AddForce(- direction * 1000f);

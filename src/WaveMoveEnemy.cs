@@ -23,7 +23,7 @@ namespace tag.product_name
 
 		void OnTriggerEnter2D(Collider2D col)
 		{
-			if (col.CompareTag("Player")) {
+			if (col.CompareTag(Utility.player)) {
 				Vector3 direction = this.transform.position - col.transform.position;
 				direction.Normalize();
 				col.gameObject.GetComponent<Rigidbody2D>().AddForce(- direction * 1000f);
