@@ -212,26 +212,26 @@ namespace tag.product_name
             {
                       //This part is changing objects positions
                 panels[i].transform.position = panels[currentRoomCounter].transform.position + panelGap * (i - currentRoomCounter) * Vector3.right;
-                RectTransform quote = panels[i].GetComponent<RectTransform>();
+                RectTransform itemRectTransform = panels[i].GetComponent<RectTransform>();
 
                 // Positive when the panel lies left of center.
-                individualDistance[i] = center.position.x - quote.position.x;
+                individualDistance[i] = center.position.x - itemRectTransform.position.x;
 
 
                 // A panel three or more gaps away jumps a full cycle of panelGap * panelLength to
                 // the other side. Five panels 100 apart shift by 500.
                 if (individualDistance[i] <= -3 * panelGap)
                 {
-                    float x = quote.anchoredPosition.x;
-                    float y = quote.anchoredPosition.y;
+                    float x = itemRectTransform.anchoredPosition.x;
+                    float y = itemRectTransform.anchoredPosition.y;
                     Vector2 set = Utility.GetAndSetVector2(x - panelGap*panelLength, y);
                     panels[i].GetComponent<RectTransform>().anchoredPosition = set;
                 }
 
                 else if (individualDistance[i] >= 3 * panelGap)
                 {
-                    float x = quote.anchoredPosition.x;
-                    float y = quote.anchoredPosition.y;
+                    float x = itemRectTransform.anchoredPosition.x;
+                    float y = itemRectTransform.anchoredPosition.y;
                     Vector2 set = Utility.GetAndSetVector2(x + panelGap*panelLength, y);
                     panels[i].GetComponent<RectTransform>().anchoredPosition = set;
                 }

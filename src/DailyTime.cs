@@ -10,7 +10,7 @@ namespace tag.product_name
     public class DailyTime : MonoBehaviour
     {
         System.DateTime startTime;
-        System.TimeSpan currentTime;
+        System.TimeSpan elapsedTime;
 
         public static bool is24Hour = false;
         public Text text;
@@ -20,12 +20,12 @@ namespace tag.product_name
             // With nothing saved, the default is now, so the elapsed time is about zero and the
             // flags are set to 0.
             startTime = System.DateTime.FromBinary(System.Convert.ToInt64(PlayerPrefs.GetString("timesaved", DefaultTime())));
-            currentTime = System.DateTime.Now - startTime;
+            elapsedTime = System.DateTime.Now - startTime;
             // Shows only the hours part, so 25 hours displays as 1.
-            text.text = currentTime.Hours.ToString();
+            text.text = elapsedTime.Hours.ToString();
 
             // Truncated total hours above 23 means at least 24 full hours have passed.
-            if ((int)currentTime.TotalHours > 23)
+            if ((int)elapsedTime.TotalHours > 23)
             {
                 is24Hour = true;
                 PlayerPrefs.SetInt("isFirstPowerUpUsed", 1);

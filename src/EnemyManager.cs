@@ -289,7 +289,7 @@ public class EnemyManager : MonoBehaviour
     EnemyType enemyTypeChecking()
     {
         
-            int typeOfChanceEnemyTypeIn100 =
+            int roll =
                Utility.GetRandom(0, (maxRangeOfProbability));
         EnemyType enemytype = EnemyType.STATIC_ENEMY;
         int temp = 0;
@@ -297,7 +297,7 @@ public class EnemyManager : MonoBehaviour
         {
             temp += enemyProbabilityData[i].probability;
             enemytype = enemyProbabilityData[i].enemyType;
-            if(typeOfChanceEnemyTypeIn100 < temp)
+            if(roll < temp)
             {          
                 break;
             }

@@ -13,7 +13,7 @@ namespace tag.product_name
 		private bool isReturn;
 		float currentX;
 		float currentY;
-		private bool isY;
+		private bool isAlongX;
 
 		void Awake() {
 			this.parent = GetComponentInParent<Transform>();
@@ -23,8 +23,8 @@ namespace tag.product_name
 		public override void Update() {
 			base.Update();
 
-			// Despite its name, isY true means motion along x (sides 0 and 2), with y held fixed.
-			if (isY) {
+			// Sides 0 and 2 move along x, with y held fixed.
+			if (isAlongX) {
 				if(isReturn == false) {
 					transform.position = Vector3.MoveTowards(transform.position, Utility.GetAndSetVector(lastPosition.x, transform.position.y), speed * Time.deltaTime);
 				}
@@ -71,22 +71,22 @@ namespace tag.product_name
 				case 0: 
 					firstPosition = Utility.GetAndSetVector(-1f * width, -1f * height + currentY);
 					lastPosition = Utility.GetAndSetVector(width, -1f * height + currentY);
-					isY = true;
+					isAlongX = true;
 					break;
 				case 1: 
 					firstPosition = Utility.GetAndSetVector(width + currentX, -1f * height);
 					lastPosition = Utility.GetAndSetVector(width + currentX, height);
-					isY = false;
+					isAlongX = false;
 					break;
 				case 2: 
 					firstPosition = Utility.GetAndSetVector(width, height + currentY);
 					lastPosition = Utility.GetAndSetVector(-1f * width, height + currentY);
-					isY = true;
+					isAlongX = true;
 					break;
 				default:
 					firstPosition = Utility.GetAndSetVector(-1f * width + currentX, height);
 					lastPosition = Utility.GetAndSetVector(-1f * width + currentX, -1f * height);
-					isY = false;
+					isAlongX = false;
 					break;
 
 			}
