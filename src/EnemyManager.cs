@@ -148,11 +148,10 @@ public class EnemyManager : MonoBehaviour
     public void SpawnEnemyForTutorial(MyColor enemyColor, Vector3 locationOfEnemy)
     {
         var tempReferenceOfSpawnedEnemy = SpawnEnemy();
-        var tempVectorLocation = locationOfEnemy;
-        tempReferenceOfSpawnedEnemy.position = tempVectorLocation;
+        tempReferenceOfSpawnedEnemy.position = locationOfEnemy;
 
         var tempParticle = PoolManager.Instance.EnemyAppering();
-        tempParticle.position = tempVectorLocation;
+        tempParticle.position = locationOfEnemy;
         tempReferenceOfSpawnedEnemy.gameObject.GetComponent<BaseEnemy>().Assign(enemyColor, false,false);
     }
 

@@ -37,8 +37,6 @@ namespace tag.product_name
 
         void RemoteSettings_Updated()
         {
-            keys = new string[RemoteSettings.GetKeys().Length];
-            // GetKeys returns its own array, so the earlier allocation is replaced at once.
             keys = RemoteSettings.GetKeys();
             DronepriceSetter();
             WorldDataSetter();
