@@ -43,8 +43,10 @@ namespace tag.product_name
 		}
 
 		public void CollectCoin() {
-			// A coin collected while it blinks must not be despawned again when the blink ends.
+			// A coin collected while it blinks must not be despawned again when the blink ends,
+			// and goes back to the pool whole, not at the alpha the blink had reached.
 			if (blinking != null) blinking.Kill();
+			coinSprite.color = new Color(coinSprite.color.r, coinSprite.color.g, coinSprite.color.b, 1);
 			EventManager.RaiseOnScoreChange(1);
 			// This local transform hides the component's own transform, which is why
 			// this.transform is used for the coin.

@@ -38,6 +38,7 @@ namespace Tests
             Host.Run(1.3f);
             Assert.False(lostCoin.gameObject.activeSelf);
             Assert.All(nextCoins, c => Assert.True(c.gameObject.activeSelf));
+            Assert.All(nextCoins, c => Assert.Equal(1f, c.GetComponent<Coin>().coinSprite.color.a));
 
             Pool.Instance.SpawnDoublePowerup().position = drone.transform.position;
             Host.Run(0.04f);
